@@ -376,13 +376,13 @@ namespace chmtopdf
                                 {
                                     j = sLine.IndexOf("\">", i + 27);
                                 }
-                                if(i > 0 && j > 0)
+                                if(i >= 0 && j > 0)
                                 {
                                     // A value such as "sub/page.htm" becomes
                                     // Temp_Path\sub\page.htm. It is kept only if that file was
                                     // actually extracted.
                                     string p = sLine.Substring(i + 27, j - i - 27);
-                                    p = Temp_Path + "\\" + p.Replace("/", "\\");
+                                    p = Path.Combine(Temp_Path, p.Replace("/", Path.DirectorySeparatorChar.ToString()));
                                     if(File.Exists(p))
                                     {
                                         HHC_List.Add(p);
@@ -464,9 +464,7 @@ namespace chmtopdf
             {
                 // The page is read in the system's default code page and written back as UTF-8.
                 string html = File.ReadAllText(file, System.Text.Encoding.Default);
-                // Without RegexOptions.Singleline, "." does not cross line breaks, so only script
-                // blocks that open and close on one line are matched.
-                html = Regex.Replace(html, "<script[^>]*?>.*?</script>", "", RegexOptions.IgnoreCase);
+                html = Regex.Replace(html, "<script[^>]*?>.*?</script>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 html = Regex.Replace(html, "<a[^>]*?>", "", RegexOptions.IgnoreCase);
                 html = html.Replace("</a>", "");
                 File.WriteAllText(file, html, Encoding.UTF8);
@@ -517,7 +515,7 @@ namespace chmtopdf
             try
             {
                 ProcessStartInfo info = new ProcessStartInfo();
-                info.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\wkhtmltopdf.exe";
+                info.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "wkhtmltopdf.exe");
                 if (!File.Exists(info.FileName))
                 {
                     MessageBox.Show(this, "Could not convert.", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -530,7 +528,7 @@ namespace chmtopdf
                                             "{0} \"{1}\" \"{2}\"",
                                             getOptions(),
                                             file,
-                                            Temp_Path + "\\" + index.ToString() + ".pdf");
+                                            Path.Combine(Temp_Path, index.ToString() + ".pdf"));
                 info.CreateNoWindow = true;
                 info.ErrorDialog = false;
                 info.UseShellExecute = false;
@@ -539,7 +537,11 @@ namespace chmtopdf
                 info.RedirectStandardInput = false;
                 info.RedirectStandardError = true;
                 Process reader = Process.Start(info);
-                reader.PriorityClass = ProcessPriorityClass.High;
+                try
+                {
+                    reader.PriorityClass = ProcessPriorityClass.High;
+                }
+                catch{}
                 // Reading stderr until it closes waits for the converter to finish. Pages are
                 // therefore rendered one at a time, and DoEvents keeps the form responsive
                 // meanwhile.
@@ -608,7 +610,7 @@ namespace chmtopdf
                 foreach(string f in HTML_List)
                 {
                     i++;
-                    combinePDFfile(outPdf, Temp_Path + "\\" + i.ToString() + ".pdf");
+                    combinePDFfile(outPdf, Path.Combine(Temp_Path, i.ToString() + ".pdf"));
                 }
             }
             catch
