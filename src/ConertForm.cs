@@ -69,8 +69,26 @@ namespace chmtopdf
         
         private void linkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(linkLabel.Text);
+            openTarget("http://" + linkLabel.Text);
         }     
+        
+        /// <summary>
+        /// Hands a document or web address to the desktop. Under Mono on Unix a shell-executed
+        /// target never reaches it, so xdg-open is started instead.
+        /// </summary>
+        private void openTarget(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                ProcessStartInfo info = new ProcessStartInfo("xdg-open", "\"" + target + "\"");
+                info.UseShellExecute = false;
+                System.Diagnostics.Process.Start(info);
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(target);
+            }
+        }
         
         private void chmButton_Click(object sender, System.EventArgs e)
         {
@@ -622,7 +640,7 @@ namespace chmtopdf
                 MessageBox.Show("Done, successfully converted.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 if(openCheckBox.Checked && File.Exists(pdfTextBox.Text))
                 {
-                    System.Diagnostics.Process.Start(pdfTextBox.Text);
+                    openTarget(pdfTextBox.Text);
                 }
             }
             catch(Exception ex)

@@ -27,6 +27,18 @@ namespace chmtopdf.Tests
             return text;
         }
 
+        /// <summary>
+        /// Puts a recording xdg-open first on PATH and returns the file it writes its target to.
+        /// </summary>
+        private string recordDesktopOpener()
+        {
+            string record = Path.Combine(work, "opened.txt");
+            File.WriteAllText(Path.Combine(work, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + record + ".part\" && mv \"" + record + ".part\" \"" + record + "\"\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(work, "xdg-open") + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", work + ":" + Environment.GetEnvironmentVariable("PATH"));
+            return record;
+        }
+
         [Fact]
         public void WindowOpensWithItsControlsAndIcon()
         {
@@ -89,6 +101,85 @@ namespace chmtopdf.Tests
             driver.Get<CheckBox>("lowqualityCheckBox").Checked = true;
             driver.Get<CheckBox>("nobackgroundCheckBox").Checked = true;
             Assert.Equal(" --quiet --no-collate --grayscale --lowquality --no-background", getOptions.Invoke(driver.Form, null));
+        }
+
+        [Fact]
+        public void DefaultConversionKeepsThePdfAndOpensIt()
+        {
+            string record = recordDesktopOpener();
+            string pdf = Path.Combine(work, "out.pdf");
+            driver.Convert(Sample, pdf);
+
+            Assert.Equal(new[] { "Done, successfully converted." }, driver.Messages);
+            driver.WaitUntil(() => File.Exists(record));
+            Assert.Equal(pdf, File.ReadAllText(record).Trim());
+            Assert.True(File.Exists(pdf));
+        }
+
+        [Fact]
+        public void LinkOpensTheWebsite()
+        {
+            string record = recordDesktopOpener();
+            LinkLabel link = driver.Get<LinkLabel>("linkLabel");
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+
+            driver.WaitUntil(() => File.Exists(record));
+            Assert.Equal("http://www.help-converter.example", File.ReadAllText(record).Trim());
+        }
+
+        [Fact]
+        public void BrowseAndSaveAsFillTheNames()
+        {
+            string chm = Path.Combine(work, "help.chm");
+            File.Copy(Sample, chm);
+            driver.Get<ProgressBar>("progressBar").Value = 40;
+            driver.DialogFileName = chm;
+            driver.Click("chmButton");
+            Assert.Equal(chm, driver.Get<TextBox>("chmTextBox").Text);
+            Assert.Equal(Path.Combine(work, "help.pdf"), driver.Get<TextBox>("pdfTextBox").Text);
+            Assert.Equal(0, driver.Get<ProgressBar>("progressBar").Value);
+
+            driver.DialogFileName = Path.Combine(work, "other.pdf");
+            driver.Click("pdfButton");
+            Assert.Equal(Path.Combine(work, "other.pdf"), driver.Get<TextBox>("pdfTextBox").Text);
+        }
+
+        [Fact]
+        public void StopWhileRenderingLeavesNoPdfNorTempFolder()
+        {
+            string pdf = Path.Combine(work, "out.pdf");
+            string temp = null;
+            driver.Tick = () =>
+            {
+                if (temp == null && driver.Get<GroupBox>("progressGroupBox").Text == "Progress (converting)")
+                {
+                    temp = driver.TempPath;
+                    driver.Click("stopButton");
+                }
+            };
+            driver.Convert(Sample, pdf);
+
+            Assert.NotNull(temp);
+            Assert.Empty(driver.Messages);
+            Assert.False(File.Exists(pdf));
+            Assert.False(Directory.Exists(temp));
+            Assert.Equal(0, driver.Get<ProgressBar>("progressBar").Value);
+        }
+
+        [Fact]
+        public void CloseRemovesTheTempFolderOfARefusedArchive()
+        {
+            string chm = Path.Combine(work, "plain.chm");
+            File.WriteAllText(chm, "no archive");
+            driver.Convert(chm, Path.Combine(work, "out.pdf"));
+            string temp = driver.TempPath;
+
+            Assert.Equal(new[] { "Cannot open file " + chm + "." }, driver.Messages);
+            Assert.True(Directory.Exists(temp));
+            driver.Click("closeButton");
+            Assert.True(driver.Form.IsDisposed);
+            Assert.False(Directory.Exists(temp));
         }
     }
 }

@@ -4,6 +4,7 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 
 namespace SevenZip
@@ -73,12 +74,13 @@ namespace SevenZip
         }
 
         /// <summary>
-        /// Starts extracting all files into the directory and returns at once.
+        /// Starts extracting all files into the directory and returns at once. A handler that
+        /// cancels abandons the extraction: 7z is ended and the directory removed.
         /// </summary>
         public void BeginExtractArchive(string directory)
         {
             Process p = start7z("x -y -bso0 -bse0 -bsp1 \"-o" + directory + "\"");
-            Thread t = new Thread(() => extract(p));
+            Thread t = new Thread(() => extract(p, directory));
             t.IsBackground = true;
             t.Start();
         }
@@ -98,7 +100,7 @@ namespace SevenZip
             }
         }
 
-        private void extract(Process p)
+        private void extract(Process p, string directory)
         {
             // 7z redraws its progress in place, as "  42%" followed by backspaces, so the
             // percent is the number read just before each '%'.
@@ -133,9 +135,13 @@ namespace SevenZip
             p.WaitForExit();
             if (!cancelled && p.ExitCode == 0 && done < 100)
             {
-                progress(100 - done);
+                cancelled = !progress(100 - done);
             }
             p.Dispose();
+            if (cancelled && Directory.Exists(directory))
+            {
+                Directory.Delete(directory, true);
+            }
             raise(() => ExtractionFinished?.Invoke(this, EventArgs.Empty));
         }
 
