@@ -18,8 +18,6 @@ namespace chmtopdf.Tests
         public readonly ConertForm Form = new ConertForm();
         /// <summary>The text of every message box shown, in order.</summary>
         public readonly List<string> Messages = new List<string>();
-        /// <summary>The answer to a Yes/No/Cancel message box.</summary>
-        public DialogResult Confirm = DialogResult.No;
         /// <summary>The name typed into a file dialog.</summary>
         public string DialogFileName;
         /// <summary>Runs on the form's thread while the form waits, for instance to press Stop.</summary>
@@ -76,10 +74,10 @@ namespace chmtopdf.Tests
                 FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (text != null)
                 {
-                    // Mono's message box: one with a Yes button asks to confirm.
+                    // Mono's message box; one that asks to confirm is answered No.
                     Messages.Add((string)text.GetValue(dialog));
                     bool confirm = dialog.Controls.OfType<Button>().Any(b => b.Text == "Yes");
-                    dialog.DialogResult = confirm ? Confirm : DialogResult.OK;
+                    dialog.DialogResult = confirm ? DialogResult.No : DialogResult.OK;
                 }
                 else if (dialog.ActiveControl != null)
                 {
