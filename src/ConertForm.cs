@@ -634,6 +634,11 @@ namespace chmtopdf
             catch
             {
             }
+            // Stop during the loop leaves outPdf partial, so it is not saved.
+            if(!stopButton.Enabled)
+            {
+                return;
+            }
             try
             {
                 outPdf.Save(pdfTextBox.Text);

@@ -145,14 +145,16 @@ namespace chmtopdf.Tests
             Assert.Equal(Path.Combine(work, "other.pdf"), driver.Get<TextBox>("pdfTextBox").Text);
         }
 
-        [Fact]
-        public void StopWhileRenderingLeavesNoPdfNorTempFolder()
+        [Theory]
+        [InlineData("Progress (converting)")]
+        [InlineData("Progress (combining)")]
+        public void StopWhileRenderingLeavesNoPdfNorTempFolder(string stage)
         {
             string pdf = Path.Combine(work, "out.pdf");
             string temp = null;
             driver.Tick = () =>
             {
-                if (temp == null && driver.Get<GroupBox>("progressGroupBox").Text == "Progress (converting)")
+                if (temp == null && driver.Get<GroupBox>("progressGroupBox").Text == stage)
                 {
                     temp = driver.TempPath;
                     driver.Click("stopButton");
