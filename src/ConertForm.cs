@@ -139,6 +139,10 @@ namespace chmtopdf
 
             try
             {
+                if (sze != null)
+                {
+                    sze.Dispose();
+                }
                 sze = null;
             }
             catch{}

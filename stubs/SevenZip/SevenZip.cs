@@ -45,7 +45,7 @@ namespace SevenZip
         public bool Cancel { get; set; }
     }
 
-    public sealed class SevenZipExtractor : SevenZipBase
+    public sealed class SevenZipExtractor : SevenZipBase, IDisposable
     {
         private readonly string archiveFullName;
         // Events are raised on the thread that created the extractor, so handlers may touch
@@ -83,6 +83,14 @@ namespace SevenZip
             Thread t = new Thread(() => extract(p, directory));
             t.IsBackground = true;
             t.Start();
+        }
+
+        /// <summary>
+        /// Only the 7z program opens the archive, and it closes it when it ends, so nothing is
+        /// held here.
+        /// </summary>
+        public void Dispose()
+        {
         }
 
         private Process start7z(string arguments)
