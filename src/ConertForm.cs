@@ -290,7 +290,7 @@ namespace chmtopdf
             {
                 // The extraction phase runs with Maximum = 100 (set in clearTemp), so each percent
                 // delta advances the bar by the same amount.
-                progressBar.Increment((int)e.PercentDelta);
+                progressBar.Increment(e.PercentDelta);
                 progressBar.Refresh();
                 Application.DoEvents();
             }
