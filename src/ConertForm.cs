@@ -558,21 +558,21 @@ namespace chmtopdf
                 info.RedirectStandardOutput = true;
                 info.RedirectStandardInput = false;
                 info.RedirectStandardError = true;
-                Process reader = Process.Start(info);
+                Process process = Process.Start(info);
                 try
                 {
-                    reader.PriorityClass = ProcessPriorityClass.High;
+                    process.PriorityClass = ProcessPriorityClass.High;
                 }
                 catch{}
                 // Reading stderr until it closes waits for the converter to finish. Pages are
                 // therefore rendered one at a time, and DoEvents keeps the form responsive
                 // meanwhile.
-                StreamReader sr = reader.StandardError;
+                StreamReader sr = process.StandardError;
                 while (sr.ReadLine() != null)
                 {
                     Application.DoEvents();
                 }
-                reader.Close();
+                process.Close();
             }
             catch
             {
