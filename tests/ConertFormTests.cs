@@ -148,7 +148,7 @@ namespace chmtopdf.Tests
         [Theory]
         [InlineData("Progress (converting)")]
         [InlineData("Progress (combining)")]
-        public void StopWhileRenderingLeavesNoPdfNorTempFolder(string stage)
+        public void StopWhileConvertingOrCombiningLeavesNoPdfNorTempFolder(string stage)
         {
             string pdf = Path.Combine(work, "out.pdf");
             string temp = null;
